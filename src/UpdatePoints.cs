@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UpdatePoints : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
