@@ -5,7 +5,6 @@ using UnityEngine;
 using DG.Tweening;
 using Lean.Common;
 using UnityEngine.EventSystems;
-using static DG.Tweening.DOTweenModuleUI;
 
 
 

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using UI.SoftMask;
 using UnityEngine;
 using UnityEngine.UI;
 

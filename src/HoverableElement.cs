@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UIElements;
 using Object = UnityEngine.Object;
 
 // This script is intended to be added to a panel in the UI that will hover when the mouse enters.

@@ -16,9 +16,9 @@ public class PausePlay_Tutorial : MonoBehaviour
         vo = audioSource.GetComponent<VoiceOver>();
     }
 
-    public void TogglePause(bool isPause)
+    public void TogglePause(bool paused)
     {
-        if (isPause)
+        if (paused)
         {
             // The timeline is paused or resumed only when no interactable is active; otherwise it
             // is left as it is.

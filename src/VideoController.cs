@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.Video;
 using System.Collections;
 using UnityEngine.Events;
-using NaughtyAttributes;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Drives the intro video, feeds its progress to the seek slider and hands over to the tutorial
