@@ -43,10 +43,17 @@ public class ArrowGenerator : MonoBehaviour
 
     public void StartGeneratingArrows(Transform _start, Transform _end)
     {
+        StopGeneratingArrows();
+        ArrowGeneratorCoroutine = StartCoroutine(GenerateArrows(_start, _end));
     }
 
     public void StopGeneratingArrows()
     {
+        if (ArrowGeneratorCoroutine != null)
+        {
+            StopCoroutine(ArrowGeneratorCoroutine);
+            ArrowGeneratorCoroutine = null;
+        }
     }
 
     /// <summary>

@@ -118,8 +118,8 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: fade, then switch state, then pause timeline and voice-over, then clean up
-    /// the interactable, and only then seek the video.
+    /// Order matters: fade, then switch state, then clean up the interactable, then pause timeline
+    /// and voice-over, and only then seek the video.
     /// </summary>
     private IEnumerator JumpToSectionCoroutine(string _videoSectionName)
     {
@@ -150,15 +150,14 @@ public class GameManager : MonoBehaviour
             pausePlay.TogglePause(paused: true);
         }
         
+        // CleanupInteractableSection calls TimelineController.Play, so it runs before the pause.
+        this.CleanupActiveInteractable();
+        
         TimelineController.instance.Pause();
         if (this.vo.isPlaying)
         {
             this.vo.Pause();
         }
-        
-        // CleanupInteractableSection calls TimelineController.Play, which is why the timeline is
-        // paused again implicitly only by the earlier Pause; the video state then hides it.
-        this.CleanupActiveInteractable();
         
         VideoController.Instance.SetPaused(false);
         VideoController.Instance.SetVideoTimeByTime(timestamp);
@@ -286,7 +285,7 @@ public class GameManager : MonoBehaviour
     /// <summary>
     /// Maps the video time to the section whose timestamp it has passed; assumes VideoSections is
     /// sorted by TimeStamp and non-empty. Example: stamps 0, 30, 60 and time 45 give the second
-    /// section; time exactly 30 falls through to the first.
+    /// section; time exactly 30 gives the second too.
     /// </summary>
     public string GetCurrentVideoSection()
     {
@@ -299,7 +298,7 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < VideoSections.Count; i++)
         {
-            if (currentVideoTime > VideoSections[i].TimeStamp)
+            if (currentVideoTime >= VideoSections[i].TimeStamp)
             {
                 if (i == VideoSections.Count - 1)
                 {
@@ -317,13 +316,12 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The trigger is set and reset in the same call, so the Animator only sees it if it consumes
-    /// it within this frame's evaluation.
+    /// Clearing the opposite trigger stops a pending move the other way from playing.
     /// </summary>
     public void SetHandLow(bool _low)
     {
         this.IraHandAni.SetTrigger(_low ? "low" : "norm");
-        this.IraHandAni.ResetTrigger(_low ? "low" : "norm");
+        this.IraHandAni.ResetTrigger(_low ? "norm" : "low");
     }
     
     public void CloseAndLockSideMenu()

@@ -111,6 +111,7 @@ public class Sidemenu : MonoBehaviour
 
     public void HideSideMenuToggle()
     {
+        SideMenuToggle.HideToggle();
     }
 
     public void UnhighlightEverySideButton()

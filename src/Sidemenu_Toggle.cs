@@ -15,10 +15,20 @@ public class Sidemenu_Toggle : MonoBehaviour
     public void ShowToggle()
     {
         ani.SetBool("Hide", false);
+
+        if (!Locked)
+        {
+            if (DelayCoro != null)
+            {
+                StopCoroutine(DelayCoro);
+            }
+            DelayCoro = StartCoroutine(DelayAndHide());
+        }
     }
 
     public void HideToggle()
     {
+        ani.SetBool("Hide", true);
     }
 
     /// <summary>

@@ -63,8 +63,11 @@ public class VoiceOver : MonoBehaviour
             return;
         }
 
-        // If the section has no clip, the previous clip stays assigned after the stop.
-        AssignClip();
+        // A section without a clip leaves the voice-over stopped.
+        if (!AssignClip())
+        {
+            return;
+        }
 
         float dirTime = (float)director.time;
         // Past the clip's end there is nothing left to play.
@@ -84,13 +87,14 @@ public class VoiceOver : MonoBehaviour
 
     }
 
-    void AssignClip() {
+    bool AssignClip() {
         AudioClip newClip = GetClipBySection(GameManager.Instance.CurrentTimelineSection);
         if(newClip == null) {
             asource.Stop();
-            return;
+            return false;
         }
         asource.clip = newClip;
+        return true;
     }
 
     public AudioClip GetClipBySection(eSection section) {
