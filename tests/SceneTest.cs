@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -20,4 +21,8 @@ public abstract class SceneTest
         go.transform.SetParent(parent);
         return go;
     }
+
+    /// <summary>Sets a field at any access level, as the inspector does for [SerializeField] ones.</summary>
+    protected static void Set(object target, string field, object value) =>
+        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 }
