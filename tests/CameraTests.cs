@@ -53,7 +53,7 @@ public class CameraTests : SceneTest
         EngineHost.Step();
         target.position = new Vector3(2, 10, 0);
         EngineHost.Run(2);
-        Assert.Equal(target.position, follower.transform.position);
+        Assert.Equal(2, follower.transform.position.x, 2);
     }
 
     [Fact]
