@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -22,7 +21,5 @@ public abstract class SceneTest
         return go;
     }
 
-    /// <summary>Sets a field at any access level, as the inspector does for [SerializeField] ones.</summary>
-    protected static void Set(object target, string field, object value) =>
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+    protected static void Set(object target, string field, object value) => TutorialScene.Set(target, field, value);
 }
