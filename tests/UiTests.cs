@@ -209,7 +209,7 @@ public class UiTests : SceneTest
     }
 
     [Fact]
-    public void Job4_SideMenuToggleHidesAfterDelayUnlessLocked()
+    public void SideMenuToggleHidesAfterDelayUnlessLocked()
     {
         var toggle = Make("Toggle").AddComponent<Sidemenu_Toggle>();
         toggle.ani = toggle.gameObject.AddComponent<Animator>();
