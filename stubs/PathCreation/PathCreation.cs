@@ -18,8 +18,6 @@ namespace PathCreation
             this.points = new List<Vector3>(points);
         }
 
-        public int NumPoints => points.Count;
-
         public Vector3 GetPoint(int i) => points[i];
     }
 }

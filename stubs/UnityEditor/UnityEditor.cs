@@ -36,14 +36,12 @@ namespace UnityEditor
 
     public class SerializedProperty
     {
-        internal SerializedProperty(SerializedObject serializedObject, string name)
+        internal SerializedProperty(SerializedObject serializedObject)
         {
             this.serializedObject = serializedObject;
-            this.name = name;
         }
 
         public SerializedObject serializedObject { get; }
-        public string name { get; }
     }
 }
 
@@ -66,7 +64,7 @@ namespace UnityEngine
                 var drawer = (UnityEditor.PropertyDrawer)Activator.CreateInstance(type);
                 drawer.attribute = attribute;
                 GUI.click = new Vector2(200, 9);
-                drawer.OnGUI(new Rect(0, 0, 400, 18), new UnityEditor.SerializedProperty(new UnityEditor.SerializedObject(target), fieldName), new GUIContent(fieldName));
+                drawer.OnGUI(new Rect(0, 0, 400, 18), new UnityEditor.SerializedProperty(new UnityEditor.SerializedObject(target)), new GUIContent(fieldName));
                 GUI.click = null;
                 return;
             }

@@ -36,8 +36,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public override string ToString() => name;
     }
 #pragma warning restore CS0660, CS0661
 
