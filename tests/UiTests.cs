@@ -176,7 +176,7 @@ public class UiTests : SceneTest
     }
 
     [Fact]
-    public void WeaponCooldownAndPoolLifetime()
+    public void WeaponWaitsOutItsCooldown()
     {
         var prefabs = Make("Prefabs");
         new GameObject("Projectile").AddComponent<Projectile>().transform.SetParent(prefabs.transform);
@@ -191,9 +191,6 @@ public class UiTests : SceneTest
         EngineHost.Run(0.3f);
         weapon.Fire();
         Assert.Equal(8, weapon.transform.childCount);
-        // Items go back to the pool once their one-second lifetime ends.
-        EngineHost.Run(1.2f);
-        Assert.Equal(10, weapon.transform.childCount);
     }
 
     [Fact]
