@@ -57,7 +57,7 @@ public class Sidemenu_Toggle : MonoBehaviour
     /// </summary>
     private IEnumerator DelayAndHide()
     {
-        yield return new WaitForSeconds(hideDelay); // wait before the toggle is hidden
+        yield return new WaitForSecondsRealtime(hideDelay); // wait before the toggle is hidden
             
         HideToggle(); // hide the toggle after the delay
         

@@ -96,7 +96,7 @@ public class VideoController : MonoBehaviour
             // While the mouse is held, just released, or within one second of a slider seek, the
             // stored frame is kept so the slider does not jump back to the old position.
             if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0) || sliderFrameUpdateTime > 0) {
-                sliderFrameUpdateTime -= Time.deltaTime; 
+                sliderFrameUpdateTime -= Time.unscaledDeltaTime; 
             }
             else {
                 frame = vp_standard.frame;

@@ -91,6 +91,21 @@ public class VideoTests : TutorialSceneTest
     }
 
     [Fact]
+    public void BackInTheVideoFromTheTutorialTheSliderAndMenuToggleRunOn()
+    {
+        var menu = TutorialScene.Sidemenu;
+        Launch(eSection.SectionOne);
+        menu.ToggleMenuVisible();
+        menu.VideoSectionButtons[1].button.onClick.Invoke();
+        EngineHost.Run(1);
+        TutorialScene.SeekSlider.value = 0.5f;
+        EngineHost.Run(2);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(32.0 / 60, TutorialScene.SeekSlider.value, 2);
+        Assert.True(menu.SideMenuToggle.ani.GetBool("Hide"));
+    }
+
+    [Fact]
     public void CurrentVideoSectionBeforeAtAndBetweenStamps()
     {
         var vp = TutorialScene.VideoPlayer;

@@ -67,6 +67,7 @@ namespace UnityEngine
         internal bool done;
         private int resumeFrame;
         private float resumeTime;
+        private float resumeRealtime;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -74,7 +75,7 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        internal bool Due => Time.frameCount >= resumeFrame && Time.time >= resumeTime;
+        internal bool Due => Time.frameCount >= resumeFrame && Time.time >= resumeTime && Time.unscaledTime >= resumeRealtime;
 
         internal void Step()
         {
@@ -85,6 +86,7 @@ namespace UnityEngine
             }
             resumeFrame = Time.frameCount + 1;
             resumeTime = routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0f;
+            resumeRealtime = routine.Current is WaitForSecondsRealtime real ? Time.unscaledTime + real.seconds : 0f;
         }
     }
 
@@ -93,6 +95,17 @@ namespace UnityEngine
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds)
+        {
+            this.seconds = seconds;
+        }
+    }
+
+    /// <summary>Waits real, unscaled seconds.</summary>
+    public sealed class WaitForSecondsRealtime
+    {
+        internal readonly float seconds;
+
+        public WaitForSecondsRealtime(float seconds)
         {
             this.seconds = seconds;
         }

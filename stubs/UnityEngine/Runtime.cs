@@ -10,6 +10,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
+        internal static float unscaledTime;
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
@@ -99,7 +100,7 @@ namespace UnityEngine
         public static void Reset()
         {
             EngineLoop.Reset();
-            Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
             Input.states.Clear();
