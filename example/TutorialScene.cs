@@ -276,6 +276,18 @@ public static class TutorialScene
         // InteractableSectionEnd resumes at the End marker, so its signal forces the board into the
         // state after the section (card in the arsenal), however the timeline got there.
         receiver.AddReaction(signals[1], Event(interactable.EnforceState));
+        void Signal(double time, UnityEvent reaction)
+        {
+            var signal = ScriptableObject.CreateInstance<SignalAsset>();
+            asset.markerTrack.CreateMarker<SignalEmitter>(time).asset = signal;
+            receiver.AddReaction(signal, reaction);
+        }
+        // Section Two starts from the prime board (card in hand), however the timeline got there.
+        var sectionTwoState = Add<PlayableStateSwitcher>("Section Two State", root);
+        (sectionTwoState.section, sectionTwoState.State) = (eSection.SectionTwo, primeState);
+        Signal(sectionTimes[1], Event(sectionTwoState.EnforceState));
+        // Where the last section ends, the end panel shows its store link.
+        Signal(starts[starts.Length - 1], Event(() => panelEnd.SetActive(true)));
 
         string[] videoSections = { "Intro", "Heroes", "Combat" };
         for (int i = 0; i < videoSections.Length; i++)

@@ -128,6 +128,10 @@ public class CardTests : TutorialSceneTest
         Assert.Null(gm.ActiveInteractable);
         Assert.Equal(eSection.SectionThree, gm.CurrentTimelineSection);
         Assert.Equal("Arsenal", card.transform.parent.name);
+        // Replaying Section Two starts from the board before it, with the card back in the hand.
+        TutorialScene.Sidemenu.PlayableSectionButtons[1].button.onClick.Invoke();
+        EngineHost.Run(0.1f);
+        Assert.Equal("IraHand", card.transform.parent.parent.name);
 
         var pauser = Find("Timeline").GetComponent<ScrollPauser>();
         pauser.DisableMapScrolling();

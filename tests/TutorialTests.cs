@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class TutorialTests : TutorialSceneTest
@@ -123,6 +124,19 @@ public class TutorialTests : TutorialSceneTest
         pause.TogglePause(false);
         Assert.Equal(0, TimelineSpeed);
         Assert.False(TutorialScene.Card.IsReadyToMove());
+    }
+
+    [Fact]
+    public void Job22_TheEndPanelsStoreLinkOpensTheLocator()
+    {
+        var store = Find("Find A Store");
+        Launch(eSection.SectionFour);
+        EngineHost.Run(9.9f);
+        Assert.False(store.activeInHierarchy);
+        EngineHost.Run(0.2f);
+        Assert.True(store.activeInHierarchy);
+        store.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal("https://store-locator.example/en/locator/", EngineHost.OpenedURL);
     }
 
     [Fact]

@@ -131,13 +131,6 @@ public class UiTests : SceneTest
     }
 
     [Fact]
-    public void Job22_StoreLinkOpensTheLocator()
-    {
-        new GameObject("GameOver").AddComponent<GameOverButton>().OnClick();
-        Assert.Equal("https://store-locator.example/en/locator/", EngineHost.OpenedURL);
-    }
-
-    [Fact]
     public void Job23_WeaponFiresPooledProjectilesThatHitAliensAndTeleports()
     {
         var prefabs = Make("Prefabs");

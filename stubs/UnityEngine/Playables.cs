@@ -109,9 +109,11 @@ namespace UnityEngine.Playables
             double now = Math.Min(time + Time.deltaTime * speed, timeline.duration);
             time = now;
             var receiver = GetComponent<SignalReceiver>();
+            // The crossing is [previous, now), and takes in the end when the playhead reaches it.
+            bool reachedEnd = now == timeline.duration && previous < now;
             foreach (var emitter in timeline.Emitters())
             {
-                if (emitter.time < previous || emitter.time >= now || receiver == null) continue;
+                if (emitter.time < previous || emitter.time > now || (emitter.time == now && !reachedEnd) || receiver == null) continue;
                 receiver.Notify(emitter);
                 // A reaction that seeks ends this crossing.
                 if (time != now) break;
