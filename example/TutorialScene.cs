@@ -169,9 +169,10 @@ public static class TutorialScene
         pauseTutorial.audioSource = vo;
         pauseTutorial.pauseOverlay = Node("Pause Overlay", ui);
         pauseTutorial.pauseOverlay.SetActive(false);
-        var fastForward = Add<FastForward>("FastForward", bar, typeof(AudioSource));
-        fastForward.gameObject.AddComponent<Button>().onClick.AddListener(fastForward.GoFastForward);
-        (fastForward.Speed, fastForward.textMesh) = (2, Add<TextMeshProUGUI>("Clock", fastForward.transform));
+        // Fast-forward sets the pitch and volume of the voice-over on its own object.
+        var fastForward = voiceOver.gameObject.AddComponent<FastForward>();
+        var fastForwardButton = Button("FastForward", bar, fastForward.GoFastForward).transform;
+        (fastForward.Speed, fastForward.textMesh) = (2, Add<TextMeshProUGUI>("Clock", fastForwardButton));
         var timer = Add<Timer>("Timer", bar);
         timer.text = timer.gameObject.AddComponent<TextMeshProUGUI>();
 
@@ -381,6 +382,7 @@ public static class TutorialScene
     {
         var card = Add<CardAnimator>(name, parent, typeof(Animator), typeof(AudioSource), typeof(BoxCollider), typeof(LeanSelectable));
         (card.isFacingUp, card.startSpawned, card.movementDuration) = (true, true, 0.5f);
+        card.GetComponent<AudioSource>().clip = Clip("Card Flip", 1);
         card.Ease = AnimationCurve.Linear(0, 0, 1, 1);
         card.MoveableGlow = Node(name + " Glow", card.transform);
         card.MoveableGlow.SetActive(false);

@@ -67,13 +67,22 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        public void Play() => isPlaying = true;
+        /// <summary>Plays from time; with no clip there is nothing to play.</summary>
+        public void Play() => isPlaying = clip != null;
         public void Pause() => isPlaying = false;
 
         public void Stop()
         {
             isPlaying = false;
             time = 0;
+        }
+
+        /// <summary>While playing, time advances by real frame time times pitch; at the clip's end it stops.</summary>
+        private void Update()
+        {
+            if (!isPlaying) return;
+            time += Time.unscaledDeltaTime * pitch;
+            if (clip == null || time >= clip.length) Stop();
         }
     }
 
