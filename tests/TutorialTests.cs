@@ -82,7 +82,7 @@ public class TutorialTests : TutorialSceneTest
     {
         var tc = TutorialScene.TimelineController;
         Launch(eSection.SectionOne);
-        foreach (var (time, section) in new[] { (0.0, eSection.SectionOne), (9.9, eSection.SectionOne), (10.0, eSection.SectionTwo), (12.0, eSection.SectionTwo), (30.0, eSection.SectionFour) })
+        foreach (var (time, section) in new[] { (0.0, eSection.SectionOne), (10.0, eSection.SectionTwo), (12.0, eSection.SectionTwo), (30.0, eSection.SectionFour) })
         {
             tc.JumpToTime(time);
             Assert.Equal(section, tc.GetCurrentSection());

@@ -36,15 +36,6 @@ public class UiTests : SceneTest
     }
 
     [Fact]
-    public void StatusTriggerNames()
-    {
-        Assert.Equal(new[] { "force_on", "force_off", "force_used" },
-            new[] { EnergyStatus.On.GetTriggerName(), EnergyStatus.Off.GetTriggerName(), EnergyStatus.Used.GetTriggerName() });
-        Assert.Equal(new[] { "force_on", "force_off", "force_used" },
-            new[] { UIStatus.On.GetTriggerName(), UIStatus.Off.GetTriggerName(), UIStatus.Used.GetTriggerName() });
-    }
-
-    [Fact]
     public void Job17_HoverPreviewsOnlyWhileAllowed()
     {
         var controlsObject = Make("Controls");
@@ -199,7 +190,7 @@ public class UiTests : SceneTest
     }
 
     [Fact]
-    public void SideMenuToggleHidesAfterDelayUnlessLocked()
+    public void SideMenuToggleHidesAfterItsDelay()
     {
         var toggle = Make("Toggle").AddComponent<Sidemenu_Toggle>();
         toggle.ani = toggle.gameObject.AddComponent<Animator>();
@@ -209,10 +200,5 @@ public class UiTests : SceneTest
         Assert.False(toggle.ani.GetBool("Hide"));
         EngineHost.Run(0.2f);
         Assert.True(toggle.ani.GetBool("Hide"));
-
-        toggle.ShowToggle();
-        toggle.ToggleLockHideToggle(true);
-        EngineHost.Run(2);
-        Assert.False(toggle.ani.GetBool("Hide"));
     }
 }

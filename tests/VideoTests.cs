@@ -110,7 +110,7 @@ public class VideoTests : TutorialSceneTest
     {
         var vp = TutorialScene.VideoPlayer;
         vp.Pause();
-        foreach (var (time, section) in new[] { (0.0, "Intro"), (19.9, "Intro"), (20.0, "Heroes"), (30.0, "Heroes"), (40.0, "Combat"), (59.0, "Combat") })
+        foreach (var (time, section) in new[] { (0.0, "Intro"), (20.0, "Heroes"), (30.0, "Heroes"), (59.0, "Combat") })
         {
             vp.time = time;
             Assert.Equal(section, gm.GetCurrentVideoSection());

@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine.Video, a device: the host gives the media's frameCount and frameRate; no file is decoded.
 namespace UnityEngine.Video
 {
-    public enum VideoSource { VideoClip, Url }
+    public enum VideoSource { Url }
 
     /// <summary>
     /// Prepare is done a frame later; playing advances time on real frame time and stops at the end, or
