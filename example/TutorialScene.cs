@@ -283,10 +283,14 @@ public static class TutorialScene
             asset.markerTrack.CreateMarker<SignalEmitter>(time).asset = signal;
             receiver.AddReaction(signal, reaction);
         }
-        // Section Two starts from the prime board (card in hand), however the timeline got there.
-        var sectionTwoState = Add<PlayableStateSwitcher>("Section Two State", root);
-        (sectionTwoState.section, sectionTwoState.State) = (eSection.SectionTwo, primeState);
-        Signal(sectionTimes[1], Event(sectionTwoState.EnforceState));
+        // Sections One and Two start from the prime board (card in hand), Section Four from the board
+        // after the interactable, however the timeline got there; Section Three has the End signal.
+        foreach (var (i, name, state) in new[] { (0, "One", primeState), (1, "Two", primeState), (3, "Four", endState) })
+        {
+            var switcher = Add<PlayableStateSwitcher>($"Section {name} State", root);
+            (switcher.section, switcher.State) = (sections[i], state);
+            Signal(sectionTimes[i], Event(switcher.EnforceState));
+        }
         // Where the last section ends, the end panel shows its store link.
         Signal(starts[starts.Length - 1], Event(() => panelEnd.SetActive(true)));
 

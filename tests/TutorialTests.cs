@@ -49,6 +49,15 @@ public class TutorialTests : TutorialSceneTest
         Assert.False(Find("Launch Tutorial").activeSelf);
         Assert.Equal(1, Time.timeScale);
 
+        EngineHost.Run(13.1f);
+        Assert.NotNull(gm.ActiveInteractable);
+        TutorialScene.Sidemenu.PlayableSectionButtons[0].button.onClick.Invoke();
+        EngineHost.Run(3);
+        Assert.Null(gm.ActiveInteractable);
+        Assert.False(TutorialScene.TutorialControls.HoverablesAllowed);
+        Assert.False(TutorialScene.Card.CanBeMoved);
+        Assert.Null(UnityEngine.Object.FindAnyObjectByType<Arrow>());
+
         TutorialScene.Sidemenu.PlayableSectionButtons[3].button.onClick.Invoke();
         EngineHost.Step();
         Assert.Equal(eSection.SectionFour, gm.CurrentTimelineSection);
