@@ -8,13 +8,19 @@ public class EnergyUIController : MonoBehaviour
     public Animator EnergyThree;
 
     /// <summary>
-    /// The first two animators are skipped when null; all three share the force_on, force_off and
+    /// The first two animators are skipped when null or destroyed; all three share the force_on, force_off and
     /// force_used trigger names.
     /// </summary>
     public void SetState(EnergyState state)
     {
-        this.EnergyOne?.SetTrigger(state.OneStatus.GetTriggerName());
-        this.EnergyTwo?.SetTrigger(state.TwoStatus.GetTriggerName());
+        if (this.EnergyOne != null)
+        {
+            this.EnergyOne.SetTrigger(state.OneStatus.GetTriggerName());
+        }
+        if (this.EnergyTwo != null)
+        {
+            this.EnergyTwo.SetTrigger(state.TwoStatus.GetTriggerName());
+        }
         if (this.EnergyThree != null)
         {
             this.EnergyThree.SetTrigger(state.ThreeStatus.GetTriggerName());

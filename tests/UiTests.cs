@@ -13,6 +13,9 @@ public class UiTests : SceneTest
         var go = Make("Indicators");
         var energy = go.AddComponent<EnergyUIController>();
         energy.EnergyThree = go.AddComponent<Animator>();
+        var destroyed = energy.EnergyOne = Make("Energy 1").AddComponent<Animator>();
+        Object.Destroy(destroyed.gameObject);
+        EngineHost.Step();
         var attackObject = Make("Attack");
         var attackText = attackObject.AddComponent<TextController>();
         attackText.text = attackObject.AddComponent<TextMeshProUGUI>();
@@ -26,6 +29,7 @@ public class UiTests : SceneTest
 
         energy.SetState(new EnergyState { ThreeStatus = EnergyStatus.Used });
         Assert.True(energy.EnergyThree.GetBool("force_used"));
+        Assert.False(destroyed.GetBool("force_on"));
         attackDefence.SetState(new AttackDefenceState { active = true, attackScore = "6", defenceScore = "3" });
         Assert.Equal("6", attackText.text.text);
         Assert.True(attackDefence.defence.GetBool("force_on"));
