@@ -8,8 +8,8 @@ public class EnergyUIController : MonoBehaviour
     public Animator EnergyThree;
 
     /// <summary>
-    /// The first two animators are skipped when null or destroyed; all three share the force_on, force_off and
-    /// force_used trigger names.
+    /// The first two animators are skipped when null or destroyed; all three share the force_on,
+    /// force_off and force_used trigger names.
     /// </summary>
     public void SetState(EnergyState state)
     {
