@@ -57,7 +57,7 @@ public class FastForward : MonoBehaviour
             Time.timeScale = 1;
 
             audioSource.pitch = 1;
-            audioSource.volume = 0.75f;
+            audioSource.volume = Settings.VOICE_VOLUME;
         }
         else
         {

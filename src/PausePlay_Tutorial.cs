@@ -29,7 +29,7 @@ public class PausePlay_Tutorial : MonoBehaviour
                 TimelineController.instance.Pause();
             }
             
-            // Muted on pause, and restored to a fixed 0.75 rather than to any earlier volume.
+            // Muted on pause, and restored to the fixed voice volume, not to any earlier one.
             audioSource.volume = 0;
             vo.Pause();
             pause.SetActive(false);
@@ -45,7 +45,7 @@ public class PausePlay_Tutorial : MonoBehaviour
                 TimelineController.instance.Play();    
             }
             
-            audioSource.volume = 0.75f;
+            audioSource.volume = Settings.VOICE_VOLUME;
             vo.Sync();
             pause.SetActive(true);
             play.SetActive(false);
