@@ -46,19 +46,19 @@ public class TimelineController : MonoBehaviour
 
         foreach (var m in timelineAsset.markerTrack.GetMarkers())
         {
-            var coll = m as SectionMarker;
-            if (coll != null)
+            var sectionMarker = m as SectionMarker;
+            if (sectionMarker != null)
             {
                 // Dictionary.Add throws on a second marker for the same section, so each section
                 // may appear once on the marker track.
-                sectionMarkers.Add(coll.section, coll);
-                sortedSectionMarkers.Add(coll);
+                sectionMarkers.Add(sectionMarker.section, sectionMarker);
+                sortedSectionMarkers.Add(sectionMarker);
             }
 
-            var iNfo = m as InteractableMarker;
-            if (iNfo != null)
+            var interactableMarker = m as InteractableMarker;
+            if (interactableMarker != null)
             {
-                interactableSectionMarkers.Add(iNfo);
+                interactableSectionMarkers.Add(interactableMarker);
             }
         }
 
