@@ -71,15 +71,13 @@ public class GameManager : MonoBehaviour
         
         if (CurrentState == GameState.Video)
         {
-            var currentVideoSection = GetCurrentVideoSection();
-            this.CurrentVideoSection = currentVideoSection;
+            this.CurrentVideoSection = GetCurrentVideoSection();
             Sidemenu.SetVideoSectionButtonHighlighted(CurrentVideoSection);
         }
 
         if (CurrentState == GameState.PlayableTutorial)
         {
-            var currentTimelineSection = GetCurrentTimelineSection();
-            CurrentTimelineSection = currentTimelineSection;
+            CurrentTimelineSection = GetCurrentTimelineSection();
             Sidemenu.SetTimelineSectionButtonHighlighted(CurrentTimelineSection);
         }
     }
