@@ -85,21 +85,21 @@ public class StateDetails : MonoBehaviour
             _ic.Card.ReturnSorting(0f);
         }
 
-        foreach (var _ic in RhinarsCards)
+        foreach (var _rc in RhinarsCards)
         {
-            if (_ic.Location == CardLocation.Other)
+            if (_rc.Location == CardLocation.Other)
             {
-                _ic.Card.ForceToPosition(_ic.OtherLocation.transform);
+                _rc.Card.ForceToPosition(_rc.OtherLocation.transform);
             }
             else
             {
-                _ic.Card.ForceToPosition(StateController.instance.GetRhinarCardLocation(_ic.Location));
+                _rc.Card.ForceToPosition(StateController.instance.GetRhinarCardLocation(_rc.Location));
             }
 
-            _ic.Card.ForceFlipped(_ic.flippedUp);
-            if (_ic.enforceUnspawned)
+            _rc.Card.ForceFlipped(_rc.flippedUp);
+            if (_rc.enforceUnspawned)
             {
-                _ic.Card.SetPrespawned();
+                _rc.Card.SetPrespawned();
             }
         }
 
@@ -127,14 +127,14 @@ public class StateDetails : MonoBehaviour
             }
         }
         
-        foreach (var _uio in EnergyStates)
+        foreach (var _energyState in EnergyStates)
         {
-            _uio.controller.SetState(_uio);
+            _energyState.controller.SetState(_energyState);
         }
         
-        foreach (var _uio in AttackDefenceStates)
+        foreach (var _attackDefenceState in AttackDefenceStates)
         {
-            _uio.controller.SetState(_uio);
+            _attackDefenceState.controller.SetState(_attackDefenceState);
         }
     }
 }
