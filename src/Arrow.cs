@@ -37,9 +37,9 @@ public class Arrow : MonoBehaviour
     {
         yield return new WaitForSeconds(0.15f);
         mr.enabled = true;
-        trailOne.emitting = (true);
-        trailTwo.emitting = (true);
-        trailOne.autodestruct = (true);
-        trailTwo.autodestruct = (true);
+        trailOne.emitting = true;
+        trailTwo.emitting = true;
+        trailOne.autodestruct = true;
+        trailTwo.autodestruct = true;
     }
 }
