@@ -33,13 +33,13 @@ public class Weapon : MonoBehaviour {
         // shots must be more than cooldown seconds apart.
         if(lastShootTime == 0 || Time.time - lastShootTime > cooldown)
         {
-            var gameObject = dispenser.GetItem(-1f);
-            gameObject.SetActive(true);
-            gameObject.transform.position = transform.position;
-            gameObject.transform.forward = transform.forward;
+            var projectile = dispenser.GetItem(-1f);
+            projectile.SetActive(true);
+            projectile.transform.position = transform.position;
+            projectile.transform.forward = transform.forward;
             // Detached after being placed so it keeps its world pose and stops following the
             // weapon.
-            gameObject.transform.parent = null;
+            projectile.transform.parent = null;
             lastShootTime = Time.time;
         }
     }
